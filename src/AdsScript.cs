@@ -57,11 +57,12 @@ public class AdsScript : MonoBehaviour {
         {
             IsAdRemoved = true;
         }
-        // With ads removed, bannerView and interstitial are never created and stay null.
+        // With ads removed, bannerView, interstitial and rewardBasedVideo are never created and stay null.
         if (!IsAdRemoved)
         {
             RequestBanner();
             interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
+            rewardBasedVideo = RewardBasedVideoAd.Instance;
             RequestInterstitial();
         }
     }
