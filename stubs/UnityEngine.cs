@@ -333,18 +333,14 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo { }
 
-    /// <summary>Keeps the parameters and state the scripts set; no clip is played.</summary>
+    /// <summary>No clip is played here: the animation calls are taken and dropped.</summary>
     public class Animator : Behaviour
     {
         public bool applyRootMotion;
-        public string state;
-        Dictionary<string, bool> parameters;
-
-        public void SetBool(string name, bool value) { (parameters ??= new Dictionary<string, bool>())[name] = value; }
-        public bool GetBool(string name) => parameters != null && parameters.TryGetValue(name, out bool v) && v;
-        public void SetTrigger(string name) => SetBool(name, true);
-        public void ResetTrigger(string name) => SetBool(name, false);
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
+        public void SetBool(string name, bool value) { }
+        public void SetTrigger(string name) { }
+        public void ResetTrigger(string name) { }
+        public void Play(string stateName, int layer, float normalizedTime) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
     }
 

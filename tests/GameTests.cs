@@ -177,7 +177,7 @@ public class GameTests
 
         player.transform.position = enemy.transform.position + new Vector3(1, 0, 0);
         Host.Step();
-        Assert.True(enemy.GetComponent<Animator>().GetBool("Attack"));
+        Assert.True(enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().isStopped);
         enemy.SendMessage("EndAttack");
         Assert.True(Failed);
         Assert.Contains("Sound ZombieSound plays", Engine.Output);
