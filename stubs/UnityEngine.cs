@@ -187,10 +187,10 @@ namespace UnityEngine
 
         internal void Remove()
         {
+            if (!Engine.Objects.Remove(this)) return;
             foreach (var child in transform.children.ToArray()) child.gameObject.Remove();
             foreach (var c in components) if (c is MonoBehaviour m && m.awoken) m.Call("OnDestroy");
             transform.SetParent(null);
-            Engine.Objects.Remove(this);
         }
     }
 
