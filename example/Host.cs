@@ -21,6 +21,8 @@ public static class Host
     public static void Start(int scene)
     {
         Engine.Reset();
+        // The flag read from the prefs goes with them, as at a fresh install.
+        AdsScript.IsAdRemoved = false;
         touching.Clear();
         Engine.Scenes[GameScene] = BuildGame;
         Engine.Scenes[MenuScene] = BuildMenu;

@@ -17,8 +17,9 @@ public class AdsChecker : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Each frame, a new interstitial is requested only while none is loaded.
-		if (AdsScript.interstitial.IsLoaded ()) {
+		// Each frame, a new interstitial is requested only while none is loaded. With ads removed
+		// there is none to request.
+		if (AdsScript.IsAdRemoved || AdsScript.interstitial.IsLoaded ()) {
 			return;
 		}
 

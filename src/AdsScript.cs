@@ -57,12 +57,13 @@ public class AdsScript : MonoBehaviour {
         {
             IsAdRemoved = true;
         }
-        // With ads removed, bannerView, interstitial and rewardBasedVideo are never created and stay null.
+        // The rewarded video is one shared instance, kept whether or not ads are removed.
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        // With ads removed, bannerView and interstitial are never created and stay null.
         if (!IsAdRemoved)
         {
             RequestBanner();
             interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
-            rewardBasedVideo = RewardBasedVideoAd.Instance;
             RequestInterstitial();
         }
     }
@@ -110,11 +111,16 @@ public class AdsScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Each call creates a new standard-size banner at the bottom and starts loading it.
+    /// Each call destroys the previous banner, creates a new standard-size banner at the bottom and
+    /// starts loading it.
     /// </summary>
     public static void RequestBanner(){
         
 		string ad_id = "YOUR_ADMOB_BANNER_ID";
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(ad_id, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
@@ -132,8 +138,8 @@ public class AdsScript : MonoBehaviour {
 		{
 			if(interstitial.IsLoaded())
 			{
-				RequestInterstitial();
 				interstitial.Show();
+				RequestInterstitial();
 			}
 		}
 	}
@@ -177,15 +183,18 @@ public class AdsScript : MonoBehaviour {
 
 	public static void ShowAdOnLevelFail()
 	{
-		if(interstitial.IsLoaded())
+		if(!IsAdRemoved)
 		{
-			interstitial.Show();
-			RequestInterstitial();
+			if(interstitial.IsLoaded())
+			{
+				interstitial.Show();
+				RequestInterstitial();
+			}
+			else if(Advertisement.IsReady())
+			{
+				Advertisement.Show();
+			}
 		}
-		else if(Advertisement.IsReady())
-		{
-			Advertisement.Show();
-        }
 	}
 
     public static void showTopRightBanner()

@@ -43,8 +43,8 @@ public class CollissionController : MonoBehaviour
 
     void Update()
     {
-        // Keeps retrying the mission lookup each frame until temp is set.
-        if ((temp == null) && (!isCrate) && (PlayerPrefs.GetInt(StringKeys.Key_LevelType) > 0))
+        // Keeps retrying the mission lookup each frame until temp is set, except in endless mode.
+        if ((temp == null) && (!isCrate) && (PlayerPrefs.GetInt(StringKeys.Key_LevelType) > 0) && (PlayerPrefs.GetInt(StringKeys.Key_LevelType) != 13))
         {
             temp = GameObject.FindGameObjectWithTag("LoopController").GetComponent<LoopMissionController>().ReturnCurrentMi();
         }

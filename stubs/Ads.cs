@@ -32,8 +32,8 @@ namespace GoogleMobileAds.Api
     {
         float readyAt = float.PositiveInfinity;
 
-        // A request while one is pending or loaded keeps that one.
-        public void Request() { if (float.IsPositiveInfinity(readyAt)) readyAt = Time.time + 1; }
+        // A request while one is loading keeps that one; once one is loaded, a new load replaces it.
+        public void Request() { if (float.IsPositiveInfinity(readyAt) || Ready) readyAt = Time.time + 1; }
         public bool Ready => Time.time >= readyAt;
         public bool Use(string what)
         {
@@ -71,6 +71,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => Engine.Print("[Ad] AdMob banner requested");
         public void Show() => Engine.Print("[Ad] AdMob banner shown at " + position);
         public void Hide() => Engine.Print("[Ad] AdMob banner hidden");
+        public void Destroy() => Engine.Print("[Ad] AdMob banner destroyed");
     }
 }
 

@@ -48,6 +48,29 @@ public class GameTests
         Assert.Contains("[Ad] AdMob interstitial shown", Engine.Output);
         Host.Run(1.2f);
         Assert.True(AdsScript.interstitialLoad());
+        Find("AdsManager").GetComponent<AdsScript>().AdmobInter();
+        Assert.Equal(2, Engine.Output.FindAll(l => l == "[Ad] AdMob interstitial shown").Count);
+    }
+
+    [Fact]
+    public void Ads_RemovedShowNoneButTheRewardedVideoStillLoads()
+    {
+        Host.Start(Host.MenuScene);
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        // The next launch, before any ad is made.
+        AdsScript.interstitial = null;
+        AdsScript.rewardBasedVideo = null;
+        Application.LoadLevel(Host.MenuScene);
+        Host.Run(1.1f);
+        levelUnlockSystem.instance.LoadKeyLoop(0);
+        levelUnlockSystem.instance.AnimallevelNumber(1);
+        Host.Step();
+        Bus.SendMessage("OnTriggerEnter", Thing("Water"));
+        Assert.True(Failed);
+        Assert.DoesNotContain("[Ad] Unity Ads video shown", Engine.Output);
+        AdsScript.RequestRewardBasedVideo();
+        Host.Run(1.1f);
+        Assert.True(AdsScript.RewardBasedVideoLoad());
     }
 
     [Fact]
@@ -108,6 +131,8 @@ public class GameTests
         Assert.Equal(40, PlayerPrefs.GetInt(StringKeys.Key_Timer));
         Host.Step();
         Assert.NotNull(Find("UI"));
+        Host.Step();
+        Assert.Null(CollissionController.instance.temp);
     }
 
     [Fact]
@@ -392,6 +417,7 @@ public class GameTests
         Application.LoadLevel(Host.MenuScene);
         Host.Step();
         Assert.Single(GameObject.FindGameObjectsWithTag("AdsManager"));
+        Assert.Contains("[Ad] AdMob banner destroyed", Engine.Output);
 
         new GameObject("Popup").AddComponent<Destroy5>().delay = 1;
         Host.Run(0.9f);
