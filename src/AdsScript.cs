@@ -82,7 +82,7 @@ public class AdsScript : MonoBehaviour {
 
 	public static bool interstitialLoad()
 	{
-		return interstitial.IsLoaded();
+		return !IsAdRemoved && interstitial.IsLoaded();
 	}
 	// Admob interstitial
 

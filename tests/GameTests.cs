@@ -68,6 +68,7 @@ public class GameTests
         Bus.SendMessage("OnTriggerEnter", Thing("Water"));
         Assert.True(Failed);
         Assert.DoesNotContain("[Ad] Unity Ads video shown", Engine.Output);
+        Assert.False(AdsScript.interstitialLoad());
         AdsScript.RequestRewardBasedVideo();
         Host.Run(1.1f);
         Assert.True(AdsScript.RewardBasedVideoLoad());
