@@ -30,8 +30,6 @@ public class CollissionController : MonoBehaviour
 
     void Start()
     {
-        int missiontype = PlayerPrefs.GetInt(StringKeys.Key_LevelType,0);
-
         // Endless mode (13) has no loop mission, so temp stays null there.
         if (PlayerPrefs.GetInt(StringKeys.Key_LevelType, 0) != 13)
         {

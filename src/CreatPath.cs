@@ -30,7 +30,7 @@ public class CreatPath : MonoBehaviour {
     {
 
         // Runs in Start, after every Awake in the scene, so AnimalManager.instance is already set.
-        GameObject current = (GameObject)Instantiate(AnimalManager.instance.ReturnCurrentAnimal(), DINOPOS.position, DINOPOS.rotation);
+        GameObject current = Instantiate(AnimalManager.instance.ReturnCurrentAnimal(), DINOPOS.position, DINOPOS.rotation);
 
         current.GetComponent<Movenav>().AssaignPath(Creatpath);
        

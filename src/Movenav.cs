@@ -52,8 +52,7 @@ public class Movenav : vp_DamageHandler {
         var barSpawnner = GetComponent<EnergyBarToolkit.EnergyBarSpawnerUGUI>();
         // Needs an EnergyBarSpawnerUGUI on the same object whose instance already exists by Start.
         // Otherwise bar stays null and Update throws.
-        EnergyBarToolkit.EnergyBarUGUIBase bar1 = barSpawnner.instance;
-        bar = bar1.GetComponent<EnergyBar>();
+        bar = barSpawnner.instance.GetComponent<EnergyBar>();
         bar.valueMax = (int)life;
         bar.valueCurrent = (int)life;
     }
@@ -111,7 +110,6 @@ public class Movenav : vp_DamageHandler {
         // Any hit alerts the enemy, even outside 100 units.
         playerfound = true;
         if (life > 0 && !death) {
-            var stateinfo = _animator.GetCurrentAnimatorStateInfo(0);
             hit = true;
             // Restarts the named hit state 25% into its length.
             _animator.Play(state, 0, 0.25f);

@@ -331,8 +331,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
     }
 
-    public struct AnimatorStateInfo { }
-
     /// <summary>No clip is played here: the animation calls are taken and dropped.</summary>
     public class Animator : Behaviour
     {
@@ -341,7 +339,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { }
         public void ResetTrigger(string name) { }
         public void Play(string stateName, int layer, float normalizedTime) { }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
     }
 
     public class AudioClip : Object { }
