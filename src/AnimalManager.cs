@@ -20,12 +20,12 @@ public class AnimalManager : MonoBehaviour {
     {
         current = 0;
         instance = this;
-        int loadloopsf = PlayerPrefs.GetInt(StringKeys.Key_LevelType, 0);
+        int levelType = PlayerPrefs.GetInt(StringKeys.Key_LevelType, 0);
         // Types 0 to 9 pick that animal directly. Types 10 and above keep index 0 until
         // ReturnCurrentAnimal runs.
-        if (loadloopsf < 10)
+        if (levelType < 10)
         {
-            current = loadloopsf;
+            current = levelType;
         }
         
     }

@@ -170,18 +170,18 @@ public class CollissionController : MonoBehaviour
         if ((colider.tag.Equals("FinalPoint")) || (colider.tag.Equals("FinalAir")))
         {
 
-            int chche = PlayerPrefs.GetInt(StringKeys.Key_Challenge_Overall, 0);
-            int key = PlayerPrefs.GetInt(StringKeys.Key_Challenge, 0);
+            int challengeOverall = PlayerPrefs.GetInt(StringKeys.Key_Challenge_Overall, 0);
+            int challenge = PlayerPrefs.GetInt(StringKeys.Key_Challenge, 0);
 
 
             // Progress advances only when finishing the highest unlocked challenge below
-            // survivalmax. With a count of 2, key 2 gives 3, while key 1 leaves it at 2.
-            if ((chche < StringKeys.survivalmax)&&(chche==key))
+            // survivalmax. With a count of 2, challenge 2 gives 3, while challenge 1 leaves it at 2.
+            if ((challengeOverall < StringKeys.survivalmax)&&(challengeOverall==challenge))
             {
-                chche += 1;
+                challengeOverall += 1;
             }
 
-            PlayerPrefs.SetInt(StringKeys.Key_Challenge_Overall, chche);
+            PlayerPrefs.SetInt(StringKeys.Key_Challenge_Overall, challengeOverall);
             UIManager.instance.OnLevelComplete();
             Timer.instance.isover = true;
         }

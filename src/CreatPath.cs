@@ -72,7 +72,7 @@ public class CreatPath : MonoBehaviour {
 		for (int i = 0; i < Creatpath.Length; i++)
 		{
 			
-			Vector3 logoPos = Creatpath[i].position;
+			Vector3 nodePos = Creatpath[i].position;
 			
 			
 			if (i > 0)
@@ -81,7 +81,7 @@ public class CreatPath : MonoBehaviour {
 				Vector3 prev = Creatpath[i - 1].position;
 				
 				
-				Gizmos.DrawLine(prev, logoPos);
+				Gizmos.DrawLine(prev, nodePos);
 			}
 		}
 	}
